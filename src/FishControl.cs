@@ -130,6 +130,7 @@ public class FishControl : MonoBehaviour
     /// </summary>
     private void Start()
     {
+        this.hour = System.DateTime.Now.Hour;
         this.ValueChangeWithTime();
         this.PickDestination();
         this.DealFirstFlip();
@@ -145,13 +146,13 @@ public class FishControl : MonoBehaviour
     {
         this.currentTime = System.DateTime.Now;
         this.hour = this.currentTime.Hour;
-        // Reloads the settings only when maxSpeed differs from the constant for the current
-        // period.
-        if (TimerHelper.IsNightTime(hour) && maxSpeed != NIGHT_MAX_SPEED)
+        // Reloads the settings only when the pause lengths in force are not the current
+        // period's.
+        if (TimerHelper.IsNightTime(hour) && frozenTimes != NIGHT_FROZEN_TIMES)
         {
             this.ValueChangeWithTime();
         }
-        else if (TimerHelper.IsDayTime(hour) && maxSpeed != DAY_MAX_SPEED)
+        else if (TimerHelper.IsDayTime(hour) && frozenTimes != DAY_FROZEN_TIMES)
         {
             this.ValueChangeWithTime();
         }

@@ -202,4 +202,17 @@ public class SceneTests
             Assert.True(scene.Find("nightBackground").activeSelf && !scene.Find("dayBackground").activeSelf);
         });
     }
+
+    [Fact]
+    public void FishTakeTheDayPauseChanceByDayAndTheNightOneWhenNightComes()
+    {
+        AtHour(true, () =>
+        {
+            TankScene scene = Start();
+            Assert.All(TankScene.FishNames, name => Assert.Equal(50, scene.Get<FishControl>(name).frozenProb));
+            TimerHelper.DAY_HOUR = 24;
+            Frames(0.02f);
+            Assert.All(TankScene.FishNames, name => Assert.Equal(70, scene.Get<FishControl>(name).frozenProb));
+        });
+    }
 }
