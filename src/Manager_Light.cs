@@ -131,14 +131,15 @@ public class Manager_Light : MonoBehaviour
     }
 
     /// <summary>
-    /// True only when all three lights and the grass value exactly equal the night targets.
+    /// True once all three lights and the grass value reach the night targets. The global light
+    /// and the grass land a rounding step off theirs, so those two are compared approximately.
     /// </summary>
     bool NightLightChangeFinish(float currentRGBValue)
     {
-        bool globalLightBool = lightGlobal.intensity == 0.1f;
+        bool globalLightBool = Mathf.Approximately(lightGlobal.intensity, 0.1f);
         bool stoneLayerLightBool = StoneLayerLight.intensity == 0.8f;
         bool fishLayerLightBool = FishLayerLight.intensity == 0.3f;
-        bool currentRGBValueBool = currentRGBValue == nightLightRGB;
+        bool currentRGBValueBool = Mathf.Approximately(currentRGBValue, nightLightRGB);
         return globalLightBool && stoneLayerLightBool && fishLayerLightBool && currentRGBValueBool;
     }
 

@@ -215,4 +215,24 @@ public class SceneTests
             Assert.All(TankScene.FishNames, name => Assert.Equal(70, scene.Get<FishControl>(name).frozenProb));
         });
     }
+
+    [Fact]
+    public void LightsRampToNightAndBackToDayWithTheirBackgrounds()
+    {
+        AtHour(true, () =>
+        {
+            TankScene scene = Start();
+            TimerHelper.DAY_HOUR = 24;
+            Frames(60.5f);
+            Assert.Equal(0.1f, scene.Get<Light2D>("lightGlobal").intensity, 5);
+            Assert.Equal((0.8f, 0.3f), (scene.Get<Light2D>("StoneLayerLight").intensity, scene.Get<Light2D>("FishLayerLight").intensity));
+            Assert.Equal(0.667f, scene.Get<SpriteRenderer>("grassBackground").color.r, 5);
+            Assert.True(scene.Find("nightBackground").activeSelf && !scene.Find("dayBackground").activeSelf);
+
+            TimerHelper.DAY_HOUR = 0;
+            Frames(60.5f);
+            Assert.Equal((0.7f, 0f, 0f, 1f), (scene.Get<Light2D>("lightGlobal").intensity, scene.Get<Light2D>("StoneLayerLight").intensity, scene.Get<Light2D>("FishLayerLight").intensity, scene.Get<SpriteRenderer>("grassBackground").color.r));
+            Assert.True(scene.Find("dayBackground").activeSelf && !scene.Find("nightBackground").activeSelf);
+        });
+    }
 }
