@@ -160,7 +160,7 @@ namespace UnityEngine
         {
             get
             {
-                dataPath ??= Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".config", "fish-tank-clock");
+                dataPath ??= Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile, Environment.SpecialFolderOption.DoNotVerify), ".config", "fish-tank-clock");
                 Directory.CreateDirectory(dataPath);
                 return dataPath;
             }
