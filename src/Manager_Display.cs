@@ -81,6 +81,8 @@ public class Manager_Display : MonoBehaviour
         // The toggles are set before the listeners below are added, so this initial sync cannot
         // fire them and flip the flags.
         CheckMarkChange();
+        isIphone = SystemInfo.deviceModel.Contains("iPhone");
+        isIpad = SystemInfo.deviceModel.Contains("iPad");
         if (isIphone)
         {
             iphoneAdaptation();

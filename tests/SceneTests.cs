@@ -235,4 +235,27 @@ public class SceneTests
             Assert.True(scene.Find("dayBackground").activeSelf && !scene.Find("nightBackground").activeSelf);
         });
     }
+
+    [Fact]
+    public void QuoteBoxAndClockTakeTheIphoneOrIpadLayout()
+    {
+        try
+        {
+            Environment.SetEnvironmentVariable("DEVICE_MODEL", "iPhone15,2");
+            TankScene scene = Start();
+            TMP_Text box = scene.Get<TMP_Text>("DialogueTextBox");
+            Assert.Equal((7f, TextAlignmentOptions.Left, new Vector3(-1.7f, 2f, 0f)), (box.fontSize, box.alignment, scene.Find("Dialogue").transform.position));
+            Assert.Equal(new Vector3(-6.5f, 3.5f, 0f), scene.Find("Time24").transform.Find("Hour").position);
+
+            Environment.SetEnvironmentVariable("DEVICE_MODEL", "iPad13,1");
+            scene = Start();
+            box = scene.Get<TMP_Text>("DialogueTextBox");
+            Assert.Equal((7f, TextAlignmentOptions.Center, new Vector3(0f, 2f, 0f)), (box.fontSize, box.alignment, scene.Find("Dialogue").transform.position));
+            Assert.Equal(new Vector3(-2.5f, 4.9f, 0f), scene.Find("Time24").transform.Find("Hour").position);
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("DEVICE_MODEL", null);
+        }
+    }
 }
