@@ -102,11 +102,14 @@ public static class Program
                     button.onClick.Invoke();
                 }
                 return Settle;
+            case "send":
+                HostNativeAPI.sendStringToHost(command.Substring(4).Trim());
+                return Settle;
             case "quit":
                 Application.Quit();
                 return -1f;
             default:
-                return Say($"unknown command '{command}'; the commands are: wait S, click X Y, toggle NAME, button NAME, quit");
+                return Say($"unknown command '{command}'; the commands are: wait S, click X Y, toggle NAME, button NAME, send TEXT, quit");
         }
     }
 

@@ -6,6 +6,7 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using TMPro;
 using UnityEngine;
 using UnityEngine.PlayerLoop;
@@ -22,6 +23,21 @@ public class TankScene
     private readonly Dictionary<string, GameObject> objects = new Dictionary<string, GameObject>(StringComparer.OrdinalIgnoreCase);
 
     public readonly GameObject Manager;
+
+    /// <summary>
+    /// Held here so that the delegate handed to the host is not collected.
+    /// </summary>
+    private static readonly HostNativeAPI.StringCallback hostCallback = UnityNativeAPI.stringCallback;
+
+    /// <summary>
+    /// The engine links the host app's functions in as "__Internal"; here they come from the host
+    /// stand-in libHost beside the program, which gets the scripts' callback once.
+    /// </summary>
+    static TankScene()
+    {
+        NativeLibrary.SetDllImportResolver(typeof(HostNativeAPI).Assembly, (name, assembly, path) => name == "__Internal" ? NativeLibrary.Load("libHost", assembly, path) : IntPtr.Zero);
+        HostNativeAPI.setStringCallback(hostCallback);
+    }
 
     public TankScene()
     {

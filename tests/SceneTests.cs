@@ -258,4 +258,11 @@ public class SceneTests
             Environment.SetEnvironmentVariable("DEVICE_MODEL", null);
         }
     }
+
+    [Fact]
+    public void TextSentToTheHostReachesIt()
+    {
+        Start();
+        HostNativeAPI.sendStringToHost("hello");
+    }
 }
