@@ -194,13 +194,27 @@ public class SceneTests
             TankScene scene = Start();
             Assert.Equal((0.7f, 0f, 0f, 1f), (scene.Get<Light2D>("lightGlobal").intensity, scene.Get<Light2D>("StoneLayerLight").intensity, scene.Get<Light2D>("FishLayerLight").intensity, scene.Get<SpriteRenderer>("grassBackground").color.r));
             Assert.True(scene.Find("dayBackground").activeSelf && !scene.Find("nightBackground").activeSelf);
+            Assert.False(scene.ClockTexts("Time24")[0].fontMaterial.IsKeywordEnabled("GLOW_ON"));
         });
         AtHour(false, () =>
         {
             TankScene scene = Start();
             Assert.Equal((0.1f, 0.8f, 0.3f, 0.667f), (scene.Get<Light2D>("lightGlobal").intensity, scene.Get<Light2D>("StoneLayerLight").intensity, scene.Get<Light2D>("FishLayerLight").intensity, scene.Get<SpriteRenderer>("grassBackground").color.r));
             Assert.True(scene.Find("nightBackground").activeSelf && !scene.Find("dayBackground").activeSelf);
+            Assert.True(scene.ClockTexts("Time24")[0].fontMaterial.IsKeywordEnabled("GLOW_ON"));
         });
+    }
+
+    [Fact]
+    public void ClickedFishDartsAway()
+    {
+        TankScene scene = Start();
+        Transform fish = scene.Find("GoldFish").transform;
+        Vector3 before = fish.position;
+        Vector3 pixel = Camera.main.WorldToScreenPoint(before);
+        Input.Click(pixel.x, pixel.y);
+        Frames(3.04f);
+        Assert.True(Math.Abs(fish.position.x - before.x) >= 3.9f);
     }
 
     [Fact]
