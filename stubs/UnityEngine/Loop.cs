@@ -19,7 +19,6 @@ namespace UnityEngine.PlayerLoop
         public const float FixedStep = 0.02f;
 
         private static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
-        private static List<GameObject> objects = new List<GameObject>();
         private static List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         private static List<Coroutine> coroutines = new List<Coroutine>();
         private static float fixedPending;
@@ -32,14 +31,11 @@ namespace UnityEngine.PlayerLoop
 
         public static bool quitting { get; private set; }
 
-        public static IReadOnlyList<GameObject> Objects => objects;
-
         /// <summary>
         /// Forgets the last scene and resets time, input, the camera and the window.
         /// </summary>
         public static void NewScene()
         {
-            objects = new List<GameObject>();
             behaviours = new List<MonoBehaviour>();
             coroutines = new List<Coroutine>();
             fixedPending = 0f;
@@ -50,11 +46,6 @@ namespace UnityEngine.PlayerLoop
             Input.Reset();
             Camera.main = null;
             Screen.Reset();
-        }
-
-        internal static void Register(GameObject gameObject)
-        {
-            objects.Add(gameObject);
         }
 
         internal static void Register(MonoBehaviour behaviour)
@@ -112,7 +103,6 @@ namespace UnityEngine.PlayerLoop
                 Time.deltaTime = FixedStep;
                 foreach (MonoBehaviour behaviour in Live())
                 {
-                    StartOnce(behaviour);
                     Call(behaviour, "FixedUpdate");
                 }
             }
@@ -208,14 +198,7 @@ namespace UnityEngine.PlayerLoop
                 method = type.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes);
                 methods[(type, name)] = method;
             }
-            try
-            {
-                method?.Invoke(behaviour, null);
-            }
-            catch (TargetInvocationException e)
-            {
-                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
-            }
+            method?.Invoke(behaviour, BindingFlags.DoNotWrapExceptions, null, null, null);
         }
     }
 }

@@ -56,8 +56,6 @@ namespace UnityEngine
 
         public override int GetHashCode() => HashCode.Combine(x, y, z);
 
-        public override string ToString() => $"({x:0.00}, {y:0.00}, {z:0.00})";
-
         public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
 
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => a + (b - a) * Mathf.Clamp01(t);

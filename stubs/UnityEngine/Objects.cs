@@ -26,7 +26,6 @@ namespace UnityEngine
             this.name = name;
             transform = new Transform();
             transform.gameObject = this;
-            Loop.Register(this);
         }
 
         public Transform transform { get; private set; }
