@@ -10,7 +10,7 @@ using Xunit;
 
 public class SceneTests
 {
-    private string folder = Directory.CreateTempSubdirectory().FullName;
+    private readonly string folder = Directory.CreateTempSubdirectory().FullName;
 
     /// <summary>
     /// A scene that saves into this test's own folder, run for its first frames.
