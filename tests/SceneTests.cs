@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Reflection;
 using TMPro;
@@ -274,9 +275,16 @@ public class SceneTests
     }
 
     [Fact]
-    public void TextSentToTheHostReachesIt()
+    public void TitleBarButtonsAndTextSentToTheHostReachTheirNativeStandIns()
     {
-        Start();
-        HostNativeAPI.sendStringToHost("hello");
+        ProcessStartInfo start = new ProcessStartInfo(Path.Combine(AppContext.BaseDirectory, "FishTankClock")) { RedirectStandardInput = true, RedirectStandardOutput = true };
+        start.Environment["HOME"] = folder;
+        using Process program = Process.Start(start);
+        program.StandardInput.Write("button SettingButton\nbutton ShowTitleBarButton\nbutton HideTitleBarButton\nsend hello fish\nquit\n");
+        program.StandardInput.Close();
+        string output = program.StandardOutput.ReadToEnd();
+        program.WaitForExit();
+        Assert.Equal(0, program.ExitCode);
+        Assert.Matches("(?s)title bar hidden.*title bar shown.*title bar hidden.*host received: hello fish", output);
     }
 }
