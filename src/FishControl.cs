@@ -230,6 +230,7 @@ public class FishControl : MonoBehaviour
         if (this.isFrozen)
         {
             this.isFrozen = false;
+            this.timer = 0f;
             this.UnDoFrozen();
         }
         this.PickDestinationAfterShocked();
