@@ -230,7 +230,8 @@ public class FishControl : MonoBehaviour
         if (this.isFrozen)
         {
             this.isFrozen = false;
-            this.timer = 0f;
+            // Counts the pause as served, so UnDoFrozen resets both counters for the next one.
+            this.timer = this.frozenPeriod;
             this.UnDoFrozen();
         }
         this.PickDestinationAfterShocked();
