@@ -94,26 +94,26 @@ public class FishControl : MonoBehaviour
     /// </summary>
     private void InitValue()
     {
-        SpriteRenderer component = ((Component)this.fish).GetComponent<SpriteRenderer>();
+        SpriteRenderer spriteRenderer = this.fish.GetComponent<SpriteRenderer>();
 
         // modify default fish screen ratio
         float ratio = -2.4f;
-        if (component.sortingLayerName == "GreyFish" || component.sortingLayerName == "SnowFish" || component.sortingLayerName == "PurpleFish")
+        if (spriteRenderer.sortingLayerName == "GreyFish" || spriteRenderer.sortingLayerName == "SnowFish" || spriteRenderer.sortingLayerName == "PurpleFish")
         {
             ratio = -2.4f;
         }
-        if (component.sortingLayerName == "OrangeFish" || component.sortingLayerName == "GoldFish" || component.sortingLayerName == "Cranberry")
+        if (spriteRenderer.sortingLayerName == "OrangeFish" || spriteRenderer.sortingLayerName == "GoldFish" || spriteRenderer.sortingLayerName == "Cranberry")
         {
             ratio = -3.2f;
         }
 
         // The margin is 8% of the screen height. On a 10 by 17.78 screen this is 0.8, so minX is
         // -8.09, maxX is 8.09 and maxY is 4.2.
-        float ele_range = ScreenHelper.GetScreenHight() * 0.08f;
-        this.minX = -1f * (ScreenHelper.GetScreenWidth() / 2f) + ele_range;
-        this.maxX = (ScreenHelper.GetScreenWidth() / 2f) - ele_range;
+        float margin = ScreenHelper.GetScreenHight() * 0.08f;
+        this.minX = -1f * (ScreenHelper.GetScreenWidth() / 2f) + margin;
+        this.maxX = (ScreenHelper.GetScreenWidth() / 2f) - margin;
         this.minY = ScreenHelper.GetScreenHight() * (ratio / 10f);
-        this.maxY = (ScreenHelper.GetScreenHight() / 2f) - ele_range;
+        this.maxY = (ScreenHelper.GetScreenHight() / 2f) - margin;
 
         this.xSlopeRange = ScreenHelper.GetXSlopeRange();
         this.ySlopeRange = ScreenHelper.GetYSlopeRange();
@@ -168,10 +168,10 @@ public class FishControl : MonoBehaviour
             this.shockTimer = 0f;
             position.z = 0f;
             this.clikedPos.z = 0f;
-            float num = Vector3.Distance(position, this.clikedPos);
+            float clickDistance = Vector3.Distance(position, this.clikedPos);
             // Only a click within shockDetectDistance starts the escape. Once isShocked is set,
             // further clicks are ignored until the fish arrives.
-            if (num <= this.shockDetectDistance)
+            if (clickDistance <= this.shockDetectDistance)
             {
                 this.isShocked = true;
                 this.DoShockedMove();
@@ -193,10 +193,10 @@ public class FishControl : MonoBehaviour
             this.PickSpeed();
             // A pause is only considered when the fish keeps its facing and the new target is not
             // lower than its current position. Turning around never leads straight into a pause.
-            bool flag = this.targetPos.x - this.fish.position.x < 0f;
-            if (flag != this.faceLeft)
+            bool targetIsLeft = this.targetPos.x - this.fish.position.x < 0f;
+            if (targetIsLeft != this.faceLeft)
             {
-                this.faceLeft = flag;
+                this.faceLeft = targetIsLeft;
                 this.Flip();
             }
             else if (this.targetPos.y - this.fish.position.y >= 0f)
@@ -211,8 +211,8 @@ public class FishControl : MonoBehaviour
         if (this.isShocked)
         {
             this.shockTimer += Time.deltaTime;
-            float num = 3f;
-            float t = this.shockTimer / num;
+            float shockDuration = 3f;
+            float t = this.shockTimer / shockDuration;
             this.fish.position = Vector3.Lerp(this.startPos, this.targetPos, this.curve.Evaluate(t));
             return;
         }
@@ -235,10 +235,10 @@ public class FishControl : MonoBehaviour
             this.UnDoFrozen();
         }
         this.PickDestinationAfterShocked();
-        bool flag = this.targetPos.x - this.fish.position.x < 0f;
-        if (flag != this.faceLeft)
+        bool targetIsLeft = this.targetPos.x - this.fish.position.x < 0f;
+        if (targetIsLeft != this.faceLeft)
         {
-            this.faceLeft = flag;
+            this.faceLeft = targetIsLeft;
             this.Flip();
         }
         this.ChangeAngle();
@@ -274,9 +274,9 @@ public class FishControl : MonoBehaviour
     /// </summary>
     private void PickDestinationAfterShocked()
     {
-        bool flag = UnityEngine.Random.Range(0, 2) == 1;
-        bool flag2 = UnityEngine.Random.Range(0, 2) == 1;
-        if (flag)
+        bool goRight = UnityEngine.Random.Range(0, 2) == 1;
+        bool goUp = UnityEngine.Random.Range(0, 2) == 1;
+        if (goRight)
         {
             if (this.fish.position.x + this.x_shocked_max_slope_range < this.maxX)
             {
@@ -295,7 +295,7 @@ public class FishControl : MonoBehaviour
         {
             this.targetPos.x = UnityEngine.Random.Range(this.fish.position.x + this.x_shocked_min_slope_range, this.fish.position.x + this.x_shocked_max_slope_range);
         }
-        if (flag2)
+        if (goUp)
         {
             if (this.fish.position.y + this.ySlopeRange < this.maxY)
             {
@@ -325,9 +325,9 @@ public class FishControl : MonoBehaviour
     /// </summary>
     private void PickDestination()
     {
-        bool flag = UnityEngine.Random.Range(0, 2) == 1;
-        bool flag2 = UnityEngine.Random.Range(0, 2) == 1;
-        if (flag)
+        bool goRight = UnityEngine.Random.Range(0, 2) == 1;
+        bool goUp = UnityEngine.Random.Range(0, 2) == 1;
+        if (goRight)
         {
             if (this.fish.position.x + this.xSlopeRange < this.maxX)
             {
@@ -346,7 +346,7 @@ public class FishControl : MonoBehaviour
         {
             this.targetPos.x = UnityEngine.Random.Range(this.fish.position.x + this.xSlopeRange, this.maxX);
         }
-        if (flag2)
+        if (goUp)
         {
             if (this.fish.position.y + this.ySlopeRange < this.maxY)
             {
@@ -383,8 +383,8 @@ public class FishControl : MonoBehaviour
     /// </summary>
     private void PickFrozen()
     {
-        int num = UnityEngine.Random.Range(0, 100);
-        this.isFrozen = (num <= this.frozenProb);
+        int roll = UnityEngine.Random.Range(0, 100);
+        this.isFrozen = (roll <= this.frozenProb);
         this.frozenPeriod = this.frozenTimes[UnityEngine.Random.Range(0, this.frozenTimes.Length)];
     }
 
@@ -408,17 +408,16 @@ public class FishControl : MonoBehaviour
     {
         if (this.targetPos != Vector3.zero)
         {
-            Vector3 vector = this.targetPos - this.fish.position;
-            // 57.29578 converts radians to degrees.
-            float num = Mathf.Atan2(vector.y, vector.x) * 57.29578f;
+            Vector3 direction = this.targetPos - this.fish.position;
+            float angle = Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg;
             // Keeps the tilt within ±90 degrees, because left and right are handled by mirroring.
             // A target up and to the left at 135 degrees becomes -45, which on the mirrored sprite
             // points up-left.
-            if (Mathf.Abs(num) > 90f)
+            if (Mathf.Abs(angle) > 90f)
             {
-                num -= 180f;
+                angle -= 180f;
             }
-            this.fish.rotation = Quaternion.AngleAxis(num, Vector3.forward);
+            this.fish.rotation = Quaternion.AngleAxis(angle, Vector3.forward);
         }
     }
 

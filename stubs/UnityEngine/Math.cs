@@ -114,6 +114,8 @@ namespace UnityEngine
     {
         public const float Deg2Rad = (float)(Math.PI / 180.0);
 
+        public const float Rad2Deg = (float)(180.0 / Math.PI);
+
         public static float Min(float a, float b) => a < b ? a : b;
 
         public static float Abs(float f) => Math.Abs(f);
