@@ -16,13 +16,13 @@ public static class ScreenHelper
 
     public static float screenHeight = ScreenHelper.orthographicSize * 2f;
 
-    public static float screenWidth = ScreenHelper.orthographicSize * 2f * (float)Screen.width / (float)Screen.height;
+    public static float screenWidth = ScreenHelper.orthographicSize * 2f * Screen.width / Screen.height;
 
     public static float ratio_16_9 = 1.7777778f;
 
     public static float originHeight = 10f;
 
-    public static float originWidth = 10f * ScreenHelper.ratio_16_9;
+    public static float originWidth = ScreenHelper.originHeight * ScreenHelper.ratio_16_9;
 
     public static float GetScreenHight()
     {
