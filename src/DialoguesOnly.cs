@@ -155,8 +155,7 @@ public static class DialoguesOnly
     /// </summary>
     public static string PickChineseWord()
     {
-        string[] array = DialoguesOnly.cn_memes.ToArray();
-        return DialoguesOnly.constructLine(array[UnityEngine.Random.Range(0, array.Length)]);
+        return DialoguesOnly.constructLine(DialoguesOnly.cn_memes[UnityEngine.Random.Range(0, DialoguesOnly.cn_memes.Count)]);
     }
 
     /// <summary>
@@ -164,8 +163,7 @@ public static class DialoguesOnly
     /// </summary>
     public static string PickEnglishWord()
     {
-        string[] array = DialoguesOnly.en_memes.ToArray();
-        return DialoguesOnly.constructLine(array[UnityEngine.Random.Range(0, array.Length)]);
+        return DialoguesOnly.constructLine(DialoguesOnly.en_memes[UnityEngine.Random.Range(0, DialoguesOnly.en_memes.Count)]);
     }
 
     /// <summary>
@@ -178,18 +176,18 @@ public static class DialoguesOnly
     {
         // StringSplitOptions.None keeps empty segments, so a trailing dash still yields two parts,
         // the second one empty.
-        string[] array = input.Split("-", StringSplitOptions.None);
+        string[] parts = input.Split("-", StringSplitOptions.None);
         // A missing dash (one part) or more than one dash (three or more parts) returns an error
         // string containing only the first segment instead of a formatted quote.
-        if (array.Length != 2)
+        if (parts.Length != 2)
         {
-            return "PickEnglishWord ERROR - 106: " + array[0];
+            return "PickEnglishWord ERROR - 106: " + parts[0];
         }
-        if (array[1].Length == 0)
+        if (parts[1].Length == 0)
         {
-            return "\"" + array[0] + "\"";
+            return "\"" + parts[0] + "\"";
         }
         // The quote and its attribution are joined with " - " after the closing quote mark.
-        return "\"" + array[0] + "\" - " + array[1];
+        return "\"" + parts[0] + "\" - " + parts[1];
     }
 }
