@@ -9,11 +9,11 @@ public class ObjectScaling : MonoBehaviour
     private void Start()
     {
         this.objectTransform = base.transform;
-        float num =ScreenHelper.GetObjectScale();
+        float scale = ScreenHelper.GetObjectScale();
         Vector3 localScale = this.objectTransform.localScale;
-        localScale.x *= num;
-        localScale.y *= num;
-        localScale.z *= num;
+        localScale.x *= scale;
+        localScale.y *= scale;
+        localScale.z *= scale;
         this.objectTransform.localScale = localScale;
     }
 
