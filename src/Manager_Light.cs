@@ -80,7 +80,6 @@ public class Manager_Light : MonoBehaviour
             // Inside FixedUpdate, Time.deltaTime returns the fixed step. Starting at night leaves
             // the stone light at 0.8 from Start, so no ramp runs.
             currentTime += Time.deltaTime;
-            float newGlobalLight = Mathf.Lerp(0.6f, 0.0f, currentTime / lightChangePeriod);
             float newStoneLight = Mathf.Lerp(0f, 0.8f, currentTime / lightChangePeriod);
             float newFishLight = Mathf.Lerp(0f, 0.3f, currentTime / lightChangePeriod);
             StoneLayerLight.intensity = newStoneLight;
@@ -107,7 +106,6 @@ public class Manager_Light : MonoBehaviour
         if (TimerHelper.IsDayTime(hour) && StoneLayerLight.intensity != 0f)
         {
             currentTime += Time.deltaTime;
-            float newGlobalLight = Mathf.Lerp(0.0f, 0.6f, currentTime / lightChangePeriod);
             float newStoneLight = Mathf.Lerp(0.8f, 0f, currentTime / lightChangePeriod);
             float newFishLight = Mathf.Lerp(0.3f, 0f, currentTime / lightChangePeriod);
             StoneLayerLight.intensity = newStoneLight;
